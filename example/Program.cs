@@ -11,10 +11,7 @@ if (controlType < 0)
 	Console.Error.WriteLine ("usage: dotnet run --project example -- <car|bike> <touch|tilt>");
 	return 2;
 }
-// Saved as the game's menu would, before the first frame.
-PlayerPrefs.SetInt ("ControlType", controlType);
-Scene scene = new Scene (args[0] == "bike");
-Time.deltaTime = 0.02f;
+Scene scene = new Scene (args[0] == "bike", (CarControl.ControlType) controlType);
 string[] tags = { "CrashBarrier", "Jump", "Car" };
 
 string line;
@@ -47,15 +44,10 @@ while ((line = Console.ReadLine ()) != null)
 			break;
 		case "enter" when tags.Contains (name):
 		case "exit" when tags.Contains (name):
-			GameObject trigger = new GameObject (name);
-			trigger.tag = name;
-			scene.player.SendMessage (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", trigger.AddComponent<Collider> ());
+			scene.Trigger (words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", name);
 			break;
 		case "hit" when tags.Contains (name):
-			GameObject other = new GameObject (name);
-			other.tag = name;
-			other.AddComponent<Rigidbody> ();
-			scene.player.SendMessage ("OnCollisionEnter", new Collision (other));
+			scene.Hit (name);
 			break;
 		default:
 			Console.WriteLine ("unknown command or name: " + line);

@@ -15,8 +15,13 @@ public class Scene {
 	public Text gameOverText;
 
 
-	public Scene (bool bike) 
+	/// <summary>
+	/// Saves the control setting, as the game's menu would, then builds the scene.
+	/// </summary>
+	public Scene (bool bike, CarControl.ControlType controlType) 
 	{
+		PlayerPrefs.SetInt ("ControlType", (int) controlType);
+		Time.deltaTime = 0.02f;
 		PlayerLoop.Clear ();
 		new GameObject ("GameController").AddComponent<GameController> ();
 
@@ -68,5 +73,30 @@ public class Scene {
 		mainCamera.AddComponent<Camera> ();
 		mainCamera.AddComponent<Animation> ();
 		mainCamera.AddComponent<FollowTarget> ().target = player.transform;
+	}
+
+
+	/// <summary>
+	/// The player enters or leaves a trigger with that tag.
+	/// </summary>
+	public void Trigger (string message, string tag) 
+	{
+		GameObject other = new GameObject (tag);
+		other.tag = tag;
+		player.SendMessage (message, other.AddComponent<Collider> ());
+	}
+
+
+	/// <summary>
+	/// The player collides with an object of that tag, frozen in rotation like the traffic.
+	/// </summary>
+	public Rigidbody Hit (string tag) 
+	{
+		GameObject other = new GameObject (tag);
+		other.tag = tag;
+		Rigidbody body = other.AddComponent<Rigidbody> ();
+		body.constraints = RigidbodyConstraints.FreezeRotation;
+		player.SendMessage ("OnCollisionEnter", new Collision (other));
+		return body;
 	}
 }

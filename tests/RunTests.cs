@@ -14,10 +14,8 @@ public class RunTests {
 
 	CarControl Begin (bool bike, CarControl.ControlType controlType) 
 	{
-		PlayerPrefs.SetInt ("ControlType", (int) controlType);
-		Time.deltaTime = 0.02f;
 		Input.acceleration = new Vector3 (0.0f, 0.0f, 0.0f);
-		scene = new Scene (bike);
+		scene = new Scene (bike, controlType);
 		PlayerLoop.RunFrame ();
 		return scene.player.GetComponent<CarControl> ();
 	}
@@ -43,25 +41,6 @@ public class RunTests {
 		{
 			button.OnPointerUp (null);
 		}
-	}
-
-
-	void Trigger (string message, string tag) 
-	{
-		GameObject other = new GameObject (tag);
-		other.tag = tag;
-		scene.player.SendMessage (message, other.AddComponent<Collider> ());
-	}
-
-
-	Rigidbody Hit () 
-	{
-		GameObject other = new GameObject ("Car");
-		other.tag = "Car";
-		Rigidbody body = other.AddComponent<Rigidbody> ();
-		body.constraints = RigidbodyConstraints.FreezeRotation;
-		scene.player.SendMessage ("OnCollisionEnter", new Collision (other));
-		return body;
 	}
 
 
@@ -135,12 +114,12 @@ public class RunTests {
 	{
 		CarControl car = Begin (false, CarControl.ControlType.Touch);
 		Press ("Up");
-		Trigger ("OnTriggerEnter", "CrashBarrier");
+		scene.Trigger ("OnTriggerEnter", "CrashBarrier");
 		float speed = car.speed.z;
 		Frames (10);
 		Assert.Equal (speed - 10 * (car.brakeStep + 0.02f), car.speed.z, 0.001f);
 
-		Trigger ("OnTriggerExit", "CrashBarrier");
+		scene.Trigger ("OnTriggerExit", "CrashBarrier");
 		speed = car.speed.z;
 		Frames (10);
 		Assert.True (car.speed.z > speed);
@@ -152,7 +131,7 @@ public class RunTests {
 	{
 		CarControl car = Begin (false, CarControl.ControlType.Touch);
 		Rigidbody body = scene.player.GetComponent<Rigidbody> ();
-		Trigger ("OnTriggerExit", "Jump");
+		scene.Trigger ("OnTriggerExit", "Jump");
 		Assert.Equal (70.0f, Kmh (car), 0.1f);
 		Assert.Equal ("Turbo", Assert.Single (scene.effectsSound.oneShots).name);
 		Assert.Equal (RigidbodyConstraints.None, body.constraints);
@@ -161,11 +140,11 @@ public class RunTests {
 		Frames (5);
 		Assert.Equal (RigidbodyConstraints.FreezeRotation, body.constraints);
 
-		Trigger ("OnTriggerExit", "Jump");
+		scene.Trigger ("OnTriggerExit", "Jump");
 		Assert.Equal (90.0f, Kmh (car), 0.1f);
 		for (int i = 0; i < 20; i++) 
 		{
-			Trigger ("OnTriggerExit", "Jump");
+			scene.Trigger ("OnTriggerExit", "Jump");
 		}
 		Assert.InRange (Kmh (car), 250.0f, 270.0f);
 
@@ -181,7 +160,7 @@ public class RunTests {
 	{
 		CarControl car = Begin (false, CarControl.ControlType.Touch);
 		Frames (10);
-		Rigidbody other = Hit ();
+		Rigidbody other = scene.Hit ("Car");
 		Assert.Equal (GameController.GameState.GameOver, GameController.instance.gameState);
 		Assert.Equal ("Crash", Assert.Single (scene.effectsSound.oneShots).name);
 		Assert.False (scene.engineSound.isPlaying);
@@ -197,7 +176,7 @@ public class RunTests {
 		Assert.Equal (position, scene.player.transform.position);
 		Assert.Equal (speed, car.speed.z);
 
-		other = Hit ();
+		other = scene.Hit ("Car");
 		Assert.Single (scene.effectsSound.oneShots);
 		Assert.Equal (RigidbodyConstraints.FreezeRotation, other.constraints);
 	}
@@ -235,8 +214,8 @@ public class RunTests {
 		Assert.False (follow.isWheelie);
 		Assert.Equal (5.0f, bike.speed.x);
 
-		Trigger ("OnTriggerExit", "Jump");
-		Trigger ("OnTriggerExit", "Jump");
+		scene.Trigger ("OnTriggerExit", "Jump");
+		scene.Trigger ("OnTriggerExit", "Jump");
 		Frames (10);
 		Assert.True (scene.wheelieButton.interactable);
 		Frames (5);
@@ -266,7 +245,7 @@ public class RunTests {
 		Begin (true, CarControl.ControlType.Touch);
 		Frames (10);
 		Vector3 position = scene.player.transform.position;
-		Hit ();
+		scene.Hit ("Car");
 		FollowTarget follow = Camera.main.GetComponent<FollowTarget> ();
 		Assert.NotEqual (scene.player.transform, follow.target);
 		Assert.True (follow.target.gameObject.activeSelf);
