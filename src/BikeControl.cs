@@ -230,10 +230,10 @@ public class BikeControl : CarControl {
 		if (isActive) {
 			xSpeed = xSpeedOnWheelie;
 			// Lerps toward the target by deltaTime*10 per call, not to it at once.
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (-rotationWheelieX, rigidbodyObj.rotation.y, rigidbodyObj.rotation.z), (Time.deltaTime * rotationSpeedWheelie));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (-rotationWheelieX, rigidbodyObj.rotation.eulerAngles.y, rigidbodyObj.rotation.eulerAngles.z), (Time.deltaTime * rotationSpeedWheelie));
 		} else {
 			xSpeed = xSpeedOriginal;
-			rigidbodyObj.rotation = Quaternion.Lerp (rigidbodyObj.rotation, Quaternion.Euler (0.0f, rigidbodyObj.rotation.y, rigidbodyObj.rotation.z), Time.deltaTime * rotationSpeedWheelie);
+			rigidbodyObj.rotation = Quaternion.Lerp (rigidbodyObj.rotation, Quaternion.Euler (0.0f, rigidbodyObj.rotation.eulerAngles.y, rigidbodyObj.rotation.eulerAngles.z), Time.deltaTime * rotationSpeedWheelie);
 		}
 
 		Camera.main.GetComponent<FollowTarget> ().isWheelie = isWheelieActive;
@@ -245,13 +245,13 @@ public class BikeControl : CarControl {
 		// The bike leans opposite to the car: Z lean is negated relative to the base class.
 		if (speed.x > 0.0f) 
 		{
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, rotationAngleY, -rotationAngleZ), (Time.deltaTime * rotationSpeed));
-			steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.x, rotationSteeringY, steeringColumn.localRotation.z), (Time.deltaTime * rotationSpeed));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, rotationAngleY, -rotationAngleZ), (Time.deltaTime * rotationSpeed));
+			steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.eulerAngles.x, rotationSteeringY, steeringColumn.localRotation.eulerAngles.z), (Time.deltaTime * rotationSpeed));
 		} 
 		else if (speed.x < 0.0f)
 		{
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, -rotationAngleY, rotationAngleZ), (Time.deltaTime * rotationSpeed));
-			steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.x, -rotationSteeringY, steeringColumn.localRotation.z), (Time.deltaTime * rotationSpeed));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, -rotationAngleY, rotationAngleZ), (Time.deltaTime * rotationSpeed));
+			steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.eulerAngles.x, -rotationSteeringY, steeringColumn.localRotation.eulerAngles.z), (Time.deltaTime * rotationSpeed));
 		} 
 		else
 		{
@@ -267,8 +267,8 @@ public class BikeControl : CarControl {
 	/// </summary>
 	protected override void ChangeVehicleRotationOnTilt(float accelerationX)
 	{
-		rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, accelerationX * rotationAngleY, accelerationX * -rotationAngleZ), rotationSpeed * Time.deltaTime);
-		steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.x, accelerationX * rotationSteeringY, steeringColumn.localRotation.z), Time.deltaTime * rotationSpeed);
+		rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, accelerationX * rotationAngleY, accelerationX * -rotationAngleZ), rotationSpeed * Time.deltaTime);
+		steeringColumn.localRotation = Quaternion.Slerp (steeringColumn.localRotation, Quaternion.Euler (steeringColumn.localRotation.eulerAngles.x, accelerationX * rotationSteeringY, steeringColumn.localRotation.eulerAngles.z), Time.deltaTime * rotationSpeed);
 	}
 
 

@@ -286,7 +286,7 @@ public class CarControl : MonoBehaviour {
 		// Nose-up tilt stops in the last 1 m/s before top speed.
 		if (speed.z <= maxSpeed - 1.0f) 
 		{
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (-rotationAngleX, rigidbodyObj.rotation.y, rigidbodyObj.rotation.z), (Time.deltaTime * rotationSpeed));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (-rotationAngleX, rigidbodyObj.rotation.eulerAngles.y, rigidbodyObj.rotation.eulerAngles.z), (Time.deltaTime * rotationSpeed));
 		}
 	}
 
@@ -295,7 +295,7 @@ public class CarControl : MonoBehaviour {
 		if (speed.z > minSpeed) 
 		{
 			speed = new Vector3 (speed.x, 0.0f, speed.z - brakeStep);
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rotationAngleX, rigidbodyObj.rotation.y, rigidbodyObj.rotation.z), (Time.deltaTime * rotationSpeed));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rotationAngleX, rigidbodyObj.rotation.eulerAngles.y, rigidbodyObj.rotation.eulerAngles.z), (Time.deltaTime * rotationSpeed));
 		}
 	}
 
@@ -332,11 +332,11 @@ public class CarControl : MonoBehaviour {
 	{
 		if (speed.x > 0.0f) 
 		{
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, rotationAngleY, rotationAngleZ), (Time.deltaTime * rotationSpeed));			
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, rotationAngleY, rotationAngleZ), (Time.deltaTime * rotationSpeed));			
 		} 
 		else if (speed.x < 0.0f)
 		{
-			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, -rotationAngleY, -rotationAngleZ), (Time.deltaTime * rotationSpeed));
+			rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, -rotationAngleY, -rotationAngleZ), (Time.deltaTime * rotationSpeed));
 		} 
 		else
 		{
@@ -347,7 +347,7 @@ public class CarControl : MonoBehaviour {
 
 	protected virtual void ChangeVehicleRotationOnTilt(float accelerationX)
 	{
-		rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.x, accelerationX * rotationAngleY, accelerationX * rotationAngleZ), rotationSpeed * Time.deltaTime);
+		rigidbodyObj.rotation = Quaternion.Slerp (rigidbodyObj.rotation, Quaternion.Euler (rigidbodyObj.rotation.eulerAngles.x, accelerationX * rotationAngleY, accelerationX * rotationAngleZ), rotationSpeed * Time.deltaTime);
 	}
 
 

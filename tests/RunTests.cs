@@ -50,6 +50,15 @@ public class RunTests {
 	}
 
 
+	void AssertRotation (Quaternion expected) 
+	{
+		Quaternion rotation = scene.player.transform.rotation;
+		Assert.Equal (expected.x, rotation.x, 0.01f);
+		Assert.Equal (expected.y, rotation.y, 0.01f);
+		Assert.Equal (expected.z, rotation.z, 0.01f);
+	}
+
+
 	[Fact]
 	public void CarTouchAcceleratesBrakesSteersAndMovesForward () 
 	{
@@ -84,6 +93,11 @@ public class RunTests {
 		Frames (10);
 		Assert.Equal (car.xSpeed, car.speed.x);
 		Assert.True (scene.player.transform.rotation.z > 0.0f);
+
+		// Accelerating keeps the steering's turn and lean, and steering the nose-up tilt.
+		Press ("Up");
+		Frames (50);
+		AssertRotation (Quaternion.Euler (-5.0f, 15.0f, 10.0f));
 	}
 
 
@@ -98,6 +112,9 @@ public class RunTests {
 		Frames (5);
 		Assert.Equal (15.0f * 0.5f, car.speed.x, 0.001f);
 		Assert.True (scene.player.transform.rotation.z > 0.0f);
+		Press ("Up");
+		Frames (50);
+		AssertRotation (Quaternion.Euler (-5.0f, 15.0f * 0.5f, 10.0f * 0.5f));
 
 		Input.acceleration = new Vector3 (0.02f, 0.0f, -1.0f);
 		Frames (1);
@@ -199,6 +216,9 @@ public class RunTests {
 		Assert.Equal (15.0f * 0.5f, bike.speed.x, 0.001f);
 		Assert.True (scene.player.transform.rotation.z < 0.0f);
 		Assert.True (scene.steeringColumn.localRotation.y > 0.0f);
+		Press ("Up");
+		Frames (50);
+		AssertRotation (Quaternion.Euler (-5.0f, 18.0f * 0.5f, -18.0f * 0.5f));
 	}
 
 
@@ -222,6 +242,8 @@ public class RunTests {
 		Assert.True (follow.isWheelie);
 		Assert.True (scene.player.transform.rotation.x < -0.05f);
 		Assert.Equal (1.0f, bike.speed.x);
+		Frames (30);
+		AssertRotation (Quaternion.Euler (-25.0f, 6.0f, -6.0f));
 
 		Press ("Wheelie", false);
 		Frames (2);

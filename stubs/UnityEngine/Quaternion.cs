@@ -34,6 +34,25 @@ namespace UnityEngine
 			return new Quaternion (Numerics.Quaternion.CreateFromYawPitchRoll (y * radians, x * radians, z * radians));
 		}
 
+		/// <summary>
+		/// The degrees that Euler takes to give this rotation, each from 0 to 360.
+		/// </summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float pitch = (float) System.Math.Asin (System.Math.Clamp (2.0f * (w * x - y * z), -1.0f, 1.0f));
+				float yaw = (float) System.Math.Atan2 (2.0f * (w * y + x * z), 1.0f - 2.0f * (x * x + y * y));
+				float roll = (float) System.Math.Atan2 (2.0f * (w * z + x * y), 1.0f - 2.0f * (x * x + z * z));
+				return new Vector3 (Degrees (pitch), Degrees (yaw), Degrees (roll));
+			}
+		}
+
+		static float Degrees (float radians)
+		{
+			return (radians * 180.0f / (float) System.Math.PI + 360.0f) % 360.0f;
+		}
+
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
 		{
 			return new Quaternion (Numerics.Quaternion.Slerp (a.numerics, b.numerics, t));
